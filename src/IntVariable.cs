@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Integer variant of the number variable asset.
+/// </summary>
+[CreateAssetMenuAttribute(menuName = "Variable/Int")]
+public class IntVariable : NumberVariable<int>
+{
+
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class PetshopRoomKitchen : MonoBehaviour
+{
+    
+    public void LoadKitchenScene()
+    {
+        SceneManager.LoadScene("RoomKitchen");
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class UnitIdConfig
+{
+    public AdUnit unit;
+    public string id;
+}
