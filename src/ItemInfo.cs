@@ -16,3 +16,13 @@ public enum LevelInfoType
     LevelExperience,
     LevelHighMinusLow,
 };
+
+/// <summary>
+/// A food item: the sprite it shows and how much it raises the food it feeds.
+/// </summary>
+[CreateAssetMenu(menuName = "Item/Food")]
+public class ItemInfo : ScriptableObject
+{
+    public Sprite sprite;
+    public float amount;
+}

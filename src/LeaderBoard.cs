@@ -16,7 +16,7 @@ public class LeaderBoard : MonoBehaviour
         data["animal"] = "cat";
         data["limit"] = 100;
 
-        PawpawApi.instance.Post("/animal/leaderboard", data, (object obj) =>
+        PawpawApi.instance.Post("/animal/leaderboard", data, (obj) =>
         {
             var dict = obj as Dictionary<string, object>;
             // Rows are destroyed immediately so childCount drops inside the loop; Destroy would

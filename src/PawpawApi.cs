@@ -62,7 +62,7 @@ public class PawpawApi : MonoBehaviour
     
     public string token;
     public static PawpawApi _instance;
-    string apiRoot = "http://203.0.113.10:8080";
+    public string apiRoot = "http://203.0.113.10:8080";
     public static PawpawApi instance
     {
         get

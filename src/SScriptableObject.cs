@@ -1,12 +1,6 @@
 using UnityEngine;
 using System;
 
-public interface IJSONSerializable {
-    
-    object Serialize();
-    void Deserialize(object input);
-}
-
 /// <summary>
 /// Asset base class that loads itself from JSON when enabled and saves when disabled.
 /// </summary>

@@ -142,6 +142,17 @@ public class DoubleVariable :  NumberVariable<double>{}
 
 
 
+/// <summary>
+/// A float set in the inspector, read as a plain float.
+/// </summary>
+[Serializable]
+public class FloatReference {
+  public float ConstantValue;
+
+  public static implicit operator float(FloatReference reference) {
+    return reference.ConstantValue;
+  }
+}
 
 
 
@@ -230,3 +241,49 @@ public class FloatToSlider : MonoBehaviour
 
 [CreateAssetMenuAttribute(menuName = "Variable/Float")]
 public class FloatVariable : NumberVariable<float>{}
+
+public class NumberVariable<T> : Variable<T>{}
+
+[CreateAssetMenu(menuName = "Variable/String")]
+public class StringVariable : Variable<string>{}
+
+/// <summary>
+/// Asset holding one serialized value; OnChange runs only when a set changes it.
+/// </summary>
+public class Variable<T> : SScriptableObject {
+
+  [SerializeField]
+  private T value;
+
+  public UnityEngine.Events.UnityAction OnChange;
+
+  public T Value {
+    get {
+      return value;
+    }
+    set {
+      if (!EqualityComparer<T>.Default.Equals(this.value, value)) {
+        this.value = value;
+        if (OnChange != null) OnChange();
+      }
+    }
+  }
+
+  public static implicit operator T(Variable<T> variable) {
+    return variable.Value;
+  }
+
+  public override object Serialize()
+  {
+    return Value;
+  }
+
+  /// <summary>
+  /// Takes back what the JSON reader gives, e.g. a long into an int or a double into a float; null
+  /// gives the default value.
+  /// </summary>
+  public override void Deserialize(object input)
+  {
+    Value = input == null ? default(T) : (T) Convert.ChangeType(input, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+  }
+}
