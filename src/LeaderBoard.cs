@@ -38,7 +38,7 @@ public class LeaderBoard : MonoBehaviour
                 // long 1500 becomes 1500.
                 int exp = System.Convert.ToInt32(petInfo["experience"]);
                 userObj.experience.text = exp.ToString();
-                userObj.level.text = exp.ToString();
+                userObj.level.text = System.Convert.ToInt32(petInfo["level"]).ToString();
             }
         }, null);
     }

@@ -15,7 +15,7 @@ using Xunit;
 /// </summary>
 public abstract class Play : IDisposable
 {
-    protected static readonly GameServer server = GameServer.Start();
+    protected readonly GameServer server = GameServer.Start();
     readonly List<GameObject> asleep = new List<GameObject>();
     GameObject prefabs;
 
@@ -26,7 +26,11 @@ public abstract class Play : IDisposable
         PawpawApi.instance.apiRoot = server.Url;
     }
 
-    public void Dispose() => Host.Clear();
+    public void Dispose()
+    {
+        Host.Clear();
+        server.Dispose();
+    }
 
     protected GameObject New(string name, float x = 0, float y = 0, string tag = "Untagged", GameObject parent = null)
     {
@@ -85,6 +89,23 @@ public abstract class Play : IDisposable
         }
         Assert.True(condition());
     }
+
+    /// <summary>
+    /// Posts through PawpawApi and runs frames until the answer, or the ApiError, is in.
+    /// </summary>
+    protected static object Post(string url, object body)
+    {
+        object answer = null;
+        PawpawApi.instance.Post(url, body, a => answer = a ?? string.Empty, e => answer = e);
+        Until(() => answer != null);
+        return answer;
+    }
+
+    /// <summary>
+    /// Registers a member, whose token PawpawApi then keeps.
+    /// </summary>
+    protected static void Register(string email, string password = "miyav") =>
+        Assert.IsType<Dictionary<string, object>>(Post("/members/register", new Dictionary<string, object> { ["email"] = email, ["password"] = password }));
 
     /// <summary>
     /// A main camera at the origin showing 10 world units of height on the default screen.
