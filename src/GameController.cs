@@ -14,10 +14,12 @@ public class GameController : MonoBehaviour
     [Header("General")]
     public string petName = "PAWPAW";
     /// <summary>
-    /// Inspector-facing mirror of experience; Update pushes any difference into AddExperience, so
-    /// editing this field grants or removes experience.
+    /// Mirror of the experience variable that the rooms and games raise; Update copies the variable
+    /// here and pushes any difference into AddExperience.
     /// </summary>
     public float experience;
+    public FloatVariable experienceVariable;
+    public IntVariable levelVariable;
     public int coin;
     public int diamond;
 
@@ -55,13 +57,14 @@ public class GameController : MonoBehaviour
 
         _experience += amount;
 
-        if (levelChanged) {
-            // Both callbacks are invoked without a null check, so a listener must be attached
-            // before experience changes.
+        // Each callback is invoked only when a listener is attached.
+        if (levelChanged && onLevelChange != null) {
             onLevelChange.Invoke();
         }
 
-        onExperienceChange.Invoke();
+        if (onExperienceChange != null) {
+            onExperienceChange.Invoke();
+        }
     }
 
     /// <summary>
@@ -188,9 +191,12 @@ public class GameController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        experience = experienceVariable;
         if (experience != _experience) {
             AddExperience(experience - _experience);
         }
+        // The level goes into the level variable that the level-up panel and the level list read.
+        levelVariable.Value = level;
         // Decay values are per hour: dividing by 3600 and multiplying by frame time gives the drop
         // for this frame.
         statusHappy -= happyDecay / 60 / 60 * Time.deltaTime;

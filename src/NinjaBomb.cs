@@ -21,8 +21,7 @@ public class NinjaBomb : MonoBehaviour
         if(col.tag == "NinjaBlade")
         {
             NinjaGameController.instance.FailedFood(1);
-            // The explosion is spawned at the origin, not at the bomb's position.
-            var explode = Instantiate(bombExplosion);
+            var explode = Instantiate(bombExplosion, transform.position, transform.rotation);
             Destroy(gameObject);
             Destroy(explode, 3);
             Debug.Log("Bomb");

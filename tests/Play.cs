@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Threading;
+using UnityEngine.UI;
 using GoogleMobileAds.Api;
 using UnityEngine;
 using Xunit;
@@ -116,6 +117,27 @@ public abstract class Play : IDisposable
     /// The mouse at a world point, seen through MainCamera (192 pixels a unit).
     /// </summary>
     protected static void Mouse(float x, float y, bool pressed) => Host.SetMouse(new Vector2(540 + x * 192, 960 + y * 192), pressed);
+
+    /// <summary>
+    /// A Text with a script that shows something on it.
+    /// </summary>
+    protected Text Label<T>(string name, Action<T> fields = null) where T : Component
+    {
+        Text text = Add<Text>(New(name));
+        Add(text.gameObject, fields);
+        return text;
+    }
+
+    /// <summary>
+    /// An AdsManager whose rewarded, banner and interstitial default unit ids are set.
+    /// </summary>
+    protected static AdsManager Ads(string rewarded = "rewarded-unit") => Asset<AdsManager>(a => a.Configuration = Asset<AdsConfig>(c =>
+    {
+        c.appId = "app";
+        c.rewarded.defaultUnitId = rewarded;
+        c.banner.defaultUnitId = "banner-unit";
+        c.interstitial.defaultUnitId = "interstitial-unit";
+    }));
 
     protected static T Asset<T>(Action<T> fields = null) where T : ScriptableObject => Host.CreateAsset(fields);
 

@@ -127,7 +127,7 @@ namespace UnityEngine
     {
         public static void Log(object message) => Console.WriteLine(message);
 
-        public static void LogException(Exception exception) => Console.Error.WriteLine(exception);
+        public static void LogException(Exception exception) => Console.WriteLine(exception);
     }
 
     public static class PlayerPrefs
