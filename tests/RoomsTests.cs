@@ -1,4 +1,3 @@
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -57,7 +56,7 @@ public class RoomsTests : Play
         Assert.False(sleeping.Value);
         Click(3);
         Assert.True(sleeping.Value && start.Value > 0 && !lights.roomLights && !animator.GetBool("Light") && !cat.activeSelf && !shadow.activeSelf && z.activeSelf && dark.activeSelf);
-        Thread.Sleep(50);
+        start.Value -= 50;
         Frames();
         Assert.InRange(sleep.Value, 15f, 100f);
         Frames(20);
@@ -156,14 +155,14 @@ public class RoomsTests : Play
         var vet = Add<VeterinerControlPanel>(ui, v => { v.vetControlTimestamp = stamp; v.adsManager = Ads(); v.actionManager = Actions(); });
         var check = New("VetControl");
         var (button, image) = (Add<Button>(check), Add<Image>(check));
-        Add<ShowVetControl>(check, s => { s.vetControlTimestamp = stamp; s.interval = 0.1; });
+        Add<ShowVetControl>(check, s => s.vetControlTimestamp = stamp);
         Wake();
         Frames();
 
         vet.LoadAd();
         Frames();
         Assert.True(!panel.activeSelf && son.activeSelf && stamp.Value > 0 && !button.enabled && !image.enabled);
-        Thread.Sleep(150);
+        stamp.Value -= 1000;
         Frames();
         Assert.True(button.enabled && image.enabled);
     }
