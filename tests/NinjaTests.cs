@@ -131,4 +131,45 @@ public class NinjaTests : Play
         Assert.Equal(13f, experience.Value);
         Assert.Equal(51.3f, happy.Value, 3);
     }
+
+    [Fact]
+    public void CombosThreeFourFiveInOnePressHeartsGameOverPauseAndRestart()
+    {
+        SceneManager.LoadScene("NinjaGame");
+        Frames();
+        Scene();
+        var fruit = Add<CircleCollider2D>(New("Fruit", tag: "Fruit"));
+        Wake();
+        void Slice(int frames) { blade.SendMessage("OnTriggerEnter2D", fruit); Frames(frames); }
+        Mouse(0, 0, true);
+        Frames();
+        Slice(0); Slice(0); Slice(1);
+        Assert.True(game.slicedFood == 10 && game.comboThree.activeSelf);
+        Slice(185);
+        Assert.True(game.slicedFood == 25 && !game.comboThree.activeSelf && game.comboFour.activeSelf);
+        Slice(185);
+        Assert.True(game.slicedFood == 50 && !game.comboFour.activeSelf && game.comboFive.activeSelf);
+        Mouse(0, 0, false);
+        Frames(200);
+        Assert.True(blade.comboCount == 0 && game.slicedFood == 50);
+
+        game.PauseGame();
+        Assert.True(Time.timeScale == 0 && game.PausePanel.activeSelf && !blade.gameObject.activeSelf);
+        game.ContinueGame();
+        Assert.True(Time.timeScale == 1 && !game.PausePanel.activeSelf && blade.gameObject.activeSelf);
+
+        void Fail() { game.FailedFood(1); Frames(); }
+        Fail();
+        Assert.True(game.heart1 == null && game.heart2 != null);
+        Fail();
+        Assert.True(game.heart2 == null && game.heart3 != null && !game.FinishGamePanel.activeSelf);
+        Fail();
+        Assert.True(game.FinishGamePanel.activeSelf && !blade.gameObject.activeSelf);
+
+        game.RestartGame();
+        Frames();
+        Assert.True(game == null);
+        Assert.Equal("NinjaGame", SceneManager.GetActiveScene().name);
+        Assert.Equal(new[] { 50f, 55f }, new[] { experience.Value, happy.Value });
+    }
 }
