@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -26,6 +27,18 @@ public class GameControllerTests : Play
         Assert.Equal(3, levelChanges);
         Assert.Equal(500f, game.levelLow);
         Assert.Equal(800f, game.levelHigh);
+
+        game.AddCoin(50);
+        game.SpendCoin(20);
+        game.AddDiamond(5);
+        game.SpendDiamond(2);
+        Assert.Equal(new[] { 30, 3 }, new[] { game.coin, game.diamond });
+        SceneManager.LoadScene("RoomBed");
+        Frames();
+        var copy = Add<GameController>(New("GameController"), g => { g.experienceVariable = experience; g.levelVariable = level; });
+        Wake();
+        Frames();
+        Assert.True(GameController.instance == game && copy == null);
 
         Frames(1, 3600f);
         Assert.Equal(75f, game.statusHappy, 2);

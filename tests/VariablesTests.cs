@@ -12,6 +12,9 @@ public class VariablesTests : Play
         var coin = Asset<IntVariable>(v => v.filePath = "coin");
         var happy = Asset<FloatVariable>(v => v.filePath = "happy");
         var petName = Asset<StringVariable>(v => v.filePath = "petName");
+        var stamp = Asset<DoubleVariable>(v => v.filePath = "stamp");
+        var (first, second) = (Int(), Int());
+        var list = Asset<ListVariable>(l => { l.filePath = "list"; l.list.AddRange(new[] { first, second }); });
         int changes = 0;
         coin.OnChange += () => changes++;
         sleeping.Value = true;
@@ -19,7 +22,9 @@ public class VariablesTests : Play
         coin.Value = 250;
         happy.Value = 42.5f;
         petName.Value = "Pamuk";
-        foreach (Object asset in new Object[] { sleeping, coin, happy, petName })
+        stamp.Value = 1.5e12;
+        (first.Value, second.Value) = (3, 4);
+        foreach (Object asset in new Object[] { sleeping, coin, happy, petName, stamp, list })
             Object.DestroyImmediate(asset);
 
         Assert.Equal(1, changes);
@@ -28,6 +33,10 @@ public class VariablesTests : Play
         Assert.Equal(250, Asset<IntVariable>(v => v.filePath = "coin").Value);
         Assert.Equal(42.5f, Asset<FloatVariable>(v => v.filePath = "happy").Value);
         Assert.Equal("Pamuk", Asset<StringVariable>(v => v.filePath = "petName").Value);
+        Assert.Equal(1.5e12, Asset<DoubleVariable>(v => v.filePath = "stamp").Value);
+        (first, second) = (Int(), Int());
+        Asset<ListVariable>(l => { l.filePath = "list"; l.list.AddRange(new[] { first, second }); });
+        Assert.Equal(new[] { 3, 4 }, new[] { first.Value, second.Value });
     }
 
     [Fact]
