@@ -1,6 +1,7 @@
 // Stand-in for the MiniJSON plugin (MiniJSON.Json) used by the game: reads JSON into
 // Dictionary<string, object> / List<object> / string / long / double / bool / null and writes
-// dictionaries, lists, strings, numbers and bools back out. Parsing is done by System.Text.Json.
+// dictionaries, lists, strings, numbers and bools back out. Parsing and string escaping are handed
+// on to System.Text.Json.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -68,7 +69,6 @@ namespace MiniJSON
         static void Write(StringBuilder sb, object obj)
         {
             if (obj == null) { sb.Append("null"); return; }
-            if (obj is string s) { WriteString(sb, s); return; }
             if (obj is bool b) { sb.Append(b ? "true" : "false"); return; }
             if (obj is IDictionary dict)
             {
@@ -79,8 +79,7 @@ namespace MiniJSON
                 {
                     if (!first) sb.Append(',');
                     first = false;
-                    WriteString(sb, key.ToString());
-                    sb.Append(':');
+                    sb.Append(JsonSerializer.Serialize(key.ToString())).Append(':');
                     Write(sb, dict[key]);
                 }
                 sb.Append('}');
@@ -97,45 +96,12 @@ namespace MiniJSON
                 sb.Append(']');
                 return;
             }
-            if (obj is float f) { WriteFloating(sb, f, f.ToString("R", CultureInfo.InvariantCulture)); return; }
-            if (obj is double d) { WriteFloating(sb, d, d.ToString("R", CultureInfo.InvariantCulture)); return; }
-            if (obj is sbyte || obj is byte || obj is short || obj is ushort || obj is int || obj is uint
-                || obj is long || obj is ulong || obj is decimal)
+            if ((obj.GetType().IsPrimitive || obj is decimal) && obj is IFormattable number)
             {
-                sb.Append(((IFormattable)obj).ToString(null, CultureInfo.InvariantCulture));
+                sb.Append(number.ToString(null, CultureInfo.InvariantCulture));
                 return;
             }
-            WriteString(sb, obj.ToString());
-        }
-
-        static void WriteFloating(StringBuilder sb, double value, string text)
-        {
-            // NaN and infinities have no JSON number form; they are written as strings.
-            if (double.IsNaN(value) || double.IsInfinity(value)) WriteString(sb, text);
-            else sb.Append(text);
-        }
-
-        static void WriteString(StringBuilder sb, string s)
-        {
-            sb.Append('"');
-            foreach (char c in s)
-            {
-                switch (c)
-                {
-                    case '"': sb.Append("\\\""); break;
-                    case '\\': sb.Append("\\\\"); break;
-                    case '\b': sb.Append("\\b"); break;
-                    case '\f': sb.Append("\\f"); break;
-                    case '\n': sb.Append("\\n"); break;
-                    case '\r': sb.Append("\\r"); break;
-                    case '\t': sb.Append("\\t"); break;
-                    default:
-                        if (c < 0x20) sb.Append("\\u").Append(((int)c).ToString("x4"));
-                        else sb.Append(c);
-                        break;
-                }
-            }
-            sb.Append('"');
+            sb.Append(JsonSerializer.Serialize(obj.ToString()));
         }
     }
 }
