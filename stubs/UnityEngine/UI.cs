@@ -17,7 +17,6 @@ namespace UnityEngine.Events
         [NonSerialized] UnityAction listeners;
 
         public void AddListener(UnityAction call) => listeners += call;
-        public void RemoveListener(UnityAction call) => listeners -= call;
         public void Invoke() => listeners?.Invoke();
     }
 
@@ -27,7 +26,6 @@ namespace UnityEngine.Events
         [NonSerialized] UnityAction<T0> listeners;
 
         public void AddListener(UnityAction<T0> call) => listeners += call;
-        public void RemoveListener(UnityAction<T0> call) => listeners -= call;
         public void Invoke(T0 arg0) => listeners?.Invoke(arg0);
     }
 }
@@ -43,10 +41,7 @@ namespace UnityEngine.EventSystems
         public PointerEventData(EventSystem eventSystem) { }
     }
 
-    public struct RaycastResult
-    {
-        public GameObject gameObject { get; set; }
-    }
+    public struct RaycastResult { }
 
     public interface IEventSystemHandler { }
 
