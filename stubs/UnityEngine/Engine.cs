@@ -276,13 +276,9 @@ namespace UnityEngine
 
         internal static void Clear()
         {
-            foreach (GameObject go in objects)
-            {
-                go.destroyed = true;
-                go.components.ForEach(c => c.destroyed = true);
-            }
+            foreach (GameObject go in objects.ToArray())
+                MarkDestroyed(go);
             assets.ForEach(a => a.destroyed = true);
-            objects.Clear();
             assets.Clear();
             coroutines.Clear();
             pendingDestroys.Clear();
