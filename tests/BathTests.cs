@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class BathTests : Play
@@ -58,6 +59,15 @@ public class BathTests : Play
 
         Frames(6 * 60);
         Assert.False(particle.activeSelf);
+        Assert.Equal(50, coin.Value);
+
+        Mouse(3, 0, true);
+        Frames();
+        Mouse(0, 0, true);
+        Frames(130);
+        Assert.True(experience.Value == 20 && particle.activeSelf);
+        SceneManager.LoadScene("RoomGame");
+        Frames(6 * 60);
         Assert.Equal(50, coin.Value);
     }
 }

@@ -54,5 +54,16 @@ public class ProfileTests : Play
         sponsors.LoadRoomGameScene();
         Frames();
         Assert.Equal("RoomGame", SceneManager.GetActiveScene().name);
+
+        var (stdout, log) = (System.Console.Out, new System.IO.StringWriter());
+        System.Console.SetOut(log);
+        board = New("LeaderBoard");
+        New("Old row", parent: board);
+        Add<LeaderBoard>(board);
+        Wake();
+        SceneManager.LoadScene("Profile");
+        Frames();
+        Until(() => log.ToString().Contains("MissingReferenceException"));
+        System.Console.SetOut(stdout);
     }
 }

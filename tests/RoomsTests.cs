@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -30,24 +31,30 @@ public class RoomsTests : Play
     [Fact]
     public void ClickingTheLampPutsTheCatToSleepFillsTheBarAndWakesItAndTheAdFillsSleep()
     {
-        MainCamera();
-        Add<GraphicRaycaster>(New("Canvas"));
-        var cat = New("WhiteCat");
-        var animator = Add<Animator>(cat);
-        var (z, dark, shadow, panel) = (New("SleepZParticleSystem"), New("DarkShadow"), New("Shadow"), New("SleepPotionPanel"));
         var (sleeping, sleep, start, actions) = (Bool(), Float(10), Asset<DoubleVariable>(), Actions());
-        var lamp = New("Lamp", 3, 0);
-        Add<BoxCollider2D>(lamp);
-        Add<SpriteButton>(lamp);
-        var lights = Add<BedRoomLights>(lamp, l =>
+        GameObject cat = null, z = null, dark = null, shadow = null, panel = null;
+        (Animator animator, BedRoomLights lights, RoomBedController room) = (null, null, null);
+        void Room()
         {
-            (l.darkShadow, l.zParticleSystem, l.shadow, l.catAnimator) = (dark, z, shadow, animator);
-            (l.statusSleep, l.isSleeping, l.sleepStartTimestamp, l.actionManager) = (sleep, sleeping, start, actions);
-        });
-        Add<SleepController>(New("SleepController"), s => { s.isSleeping = sleeping; s.cat = cat; });
-        var room = Add<RoomBedController>(New("RoomBedController"), r => { r.sleepPotionPanel = panel; r.sleepVariable = sleep; r.adsManager = Ads(); r.actionManager = actions; });
-        Wake();
-        Frames();
+            MainCamera();
+            Add<GraphicRaycaster>(New("Canvas"));
+            cat = New("WhiteCat");
+            animator = Add<Animator>(cat);
+            (z, dark, shadow, panel) = (New("SleepZParticleSystem"), New("DarkShadow"), New("Shadow"), New("SleepPotionPanel"));
+            var lamp = New("Lamp", 3, 0);
+            Add<BoxCollider2D>(lamp);
+            Add<SpriteButton>(lamp);
+            lights = Add<BedRoomLights>(lamp, l =>
+            {
+                (l.darkShadow, l.zParticleSystem, l.shadow, l.catAnimator) = (dark, z, shadow, animator);
+                (l.statusSleep, l.isSleeping, l.sleepStartTimestamp, l.actionManager) = (sleep, sleeping, start, actions);
+            });
+            Add<SleepController>(New("SleepController"), s => { s.isSleeping = sleeping; s.cat = cat; });
+            room = Add<RoomBedController>(New("RoomBedController"), r => { r.sleepPotionPanel = panel; r.sleepVariable = sleep; r.adsManager = Ads(); r.actionManager = actions; });
+            Wake();
+            Frames();
+        }
+        Room();
         void Click(float x) { Mouse(x, 0, true); Frames(); Mouse(3, 0, false); Frames(); }
         bool Awake() => lights.roomLights && animator.GetBool("Light") && cat.activeSelf && shadow.activeSelf && !z.activeSelf && !dark.activeSelf;
         Assert.True(Awake());
@@ -70,6 +77,12 @@ public class RoomsTests : Play
         Assert.True(panel.activeSelf);
         room.LoadAd();
         Assert.True(!panel.activeSelf && sleep.Value == 200);
+
+        SceneManager.LoadScene("RoomGame");
+        Frames();
+        Room();
+        Click(3);
+        Assert.True(sleeping.Value && !cat.activeSelf && z.activeSelf && dark.activeSelf && !lights.roomLights);
     }
 
     [Fact]

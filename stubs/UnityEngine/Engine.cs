@@ -75,10 +75,14 @@ namespace UnityEngine
             coroutines.ForEach(c => c.done |= c.owner == b);
         }
 
+        /// <summary>
+        /// Wakes or disables the behaviours of an object and its active children; an object being
+        /// destroyed is still active while its behaviours are disabled.
+        /// </summary>
         internal static void ActivationChanged(GameObject go, bool active)
         {
             foreach (Component c in go.components.ToArray())
-                if (c is MonoBehaviour b && !b.destroyed && go.activeInHierarchy == active)
+                if (c is MonoBehaviour b && !b.destroyed && (!active || go.activeInHierarchy))
                 {
                     if (active)
                         Wake(b);
@@ -130,7 +134,8 @@ namespace UnityEngine
         static void MarkDestroyed(GameObject go)
         {
             foreach (Transform child in go.transform.children)
-                MarkDestroyed(child.gameObject);
+                if (!child.destroyed)
+                    MarkDestroyed(child.gameObject);
             go.components.ForEach(c => c.destroyed = true);
             go.destroyed = true;
             objects.Remove(go);

@@ -87,9 +87,23 @@ namespace UnityEngine
         public static GameObject FindGameObjectWithTag(string tag) => Engine.objects.Find(go => go.tag == tag && go.activeInHierarchy);
     }
 
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
+
     public class Component : Object
     {
-        public GameObject gameObject { get; internal set; }
+        GameObject owner;
+
+        /// <summary>
+        /// A destroyed component's object, and so its transform, throw, as in Unity.
+        /// </summary>
+        public GameObject gameObject
+        {
+            get => destroyed ? throw new MissingReferenceException("The " + GetType().Name + " has been destroyed but you are still trying to access it.") : owner;
+            internal set => owner = value;
+        }
         public Transform transform => gameObject.transform;
 
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
