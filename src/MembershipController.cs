@@ -150,11 +150,11 @@ public class MembershipController : MonoBehaviour
 
 
 public void Logout(){
-        // Local token is cleared before the logout request is sent, and the scene loads without
-        // waiting for a reply.
+        // The logout request goes with the token, then the local token is cleared, and the scene
+        // loads without waiting for a reply.
+        PawpawApi.instance.Post("/members/logout", new Dictionary<string, object>(), null, null);
         PlayerPrefs.DeleteKey("ApiToken");
         PawpawApi.instance.token = null;
-        PawpawApi.instance.Post("/members/logout", new Dictionary<string, object>(), null, null);
 
         SceneManager.LoadScene("Membership");
     }

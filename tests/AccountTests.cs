@@ -33,11 +33,14 @@ public class AccountTests : Play
         Until(() => SceneManager.GetActiveScene().name == "RoomGame");
         Assert.Equal(120f, experience.Value);
 
+        string token = PawpawApi.instance.token;
         new GameObject("Settings").AddComponent<MembershipController>().Logout();
         Frames();
         Assert.Equal("Membership", SceneManager.GetActiveScene().name);
         Assert.Null(PawpawApi.instance.token);
         Assert.Equal(string.Empty, PlayerPrefs.GetString("ApiToken"));
+        PawpawApi.instance.token = token;
+        Until(() => Post("/members/info", new Dictionary<string, object>()) is ApiError { code: "0x04" });
     }
 
     [Fact]
