@@ -124,8 +124,9 @@ public class AdsManager : ScriptableObject
         }
         else
         {
-            // Inside the 5 second window the earlier request is awaited rather than repeated.
-            if (Time.realtimeSinceStartup >= rewardedVideoRequestTimeout)
+            // Inside the 5 second window the earlier request for the same unit is awaited rather
+            // than repeated.
+            if (Time.realtimeSinceStartup >= rewardedVideoRequestTimeout || loadedRewardedUnitId != Configuration.rewarded.GetId(unit, testMode))
                 LoadRewardedAd(unit);
             showRewardedAdCoroutine = ShowRewardedAdCoroutine();
             SOHelper.instance.StartCoroutine(showRewardedAdCoroutine);
@@ -207,7 +208,7 @@ public class AdsManager : ScriptableObject
 
     #region Interstitial
     /// <summary>
-    /// Each interstitial is loaded once; after it closes it is dropped and a fresh one is
+    /// Each interstitial is loaded once; after it closes it is destroyed and a fresh one is
     /// requested.
     /// </summary>
     public InterstitialAd LoadInterstitialAd(AdUnit unit = null)
@@ -219,6 +220,7 @@ public class AdsManager : ScriptableObject
 
             interstitial.OnAdClosed += (object sender, System.EventArgs e) =>
             {
+                interstitial.Destroy();
                 interstitial = null;
                 LoadInterstitialAd();
             };
@@ -231,6 +233,7 @@ public class AdsManager : ScriptableObject
 
             interstitials[unit].OnAdClosed += (object sender, System.EventArgs e) =>
             {
+                interstitials[unit].Destroy();
                 interstitials.Remove(unit);
                 LoadInterstitialAd(unit);
             };

@@ -20,11 +20,11 @@ public class BedRoomLights : MonoBehaviour
   public BoolVariable isSleeping;
   public DoubleVariable sleepStartTimestamp;
 
-  void Start() {
+  void OnEnable() {
     button = GetComponent<SpriteButton>();
     button.onClick += OnClick;
     isSleeping.OnChange += OnChange;
-    // Applies the stored state once at start, so a cat saved asleep starts with the lights off.
+    // Applies the stored state on each enable, so a cat saved asleep starts with the lights off.
     OnChange();
   }
 

@@ -53,14 +53,15 @@ public class FircalaGameRoom : MonoBehaviour
             }
         }
 
-        // Every left-button release records GameRoomPet and clears pettingStarted, whether or not
-        // petting began.
+        // Every left-button release clears pettingStarted; it records GameRoomPet only when hover
+        // petting began, as a brush drop records its own.
         if (Input.GetMouseButtonUp(0))
         {
             catAnimator.SetBool("HavluOnDragStart", false);
 
             //HappinessEvents
-            actionManager.SaveAction("GameRoomPet");
+            if (pettingStarted)
+                actionManager.SaveAction("GameRoomPet");
             pettingStarted = false;
         }
     }

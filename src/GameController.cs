@@ -56,6 +56,8 @@ public class GameController : MonoBehaviour
         bool levelChanged = amount + _experience >= levelHigh || amount + _experience < levelLow;
 
         _experience += amount;
+        // The variable follows, so Update sees no difference to push back.
+        experienceVariable.Value = _experience;
 
         // Each callback is invoked only when a listener is attached.
         if (levelChanged && onLevelChange != null) {

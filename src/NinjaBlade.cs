@@ -42,9 +42,6 @@ public class NinjaBlade : MonoBehaviour
         {
             UpdateCut();
         }
-        // Runs every frame, so a combo method is called on each frame the count stays at 3, 4 or
-        // 5.
-        ComboCounter();
 
     }
 
@@ -90,6 +87,8 @@ public class NinjaBlade : MonoBehaviour
     void OnTriggerEnter2D(Collider2D col) {
         if(col.tag == "Fruit") {
             comboCount += 1;
+            // Once a hit, so a combo method is called once as the count reaches 3, 4 or 5.
+            ComboCounter();
         }
     }
 

@@ -176,7 +176,8 @@ public class NinjaGameController : MonoBehaviour
 
     public void ComboFour()
     {
-        if (!isCombo)
+        // A higher combo takes over from a lower one that is still shown.
+        if (!isCombo || comboThree.activeSelf)
         {
             Debug.Log("Combo4");
             isCombo = true;
@@ -189,7 +190,7 @@ public class NinjaGameController : MonoBehaviour
     
     public void ComboFive()
     {
-        if (!isCombo)
+        if (!isCombo || comboThree.activeSelf || comboFour.activeSelf)
         {
             Debug.Log("Combo5");
             isCombo = true;

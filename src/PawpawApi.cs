@@ -165,6 +165,7 @@ public class PawpawApi : MonoBehaviour
                 success(Json.Deserialize(request.downloadHandler.text));
             }
         }
+        request.Dispose();
     }
     IEnumerator PostCoroutine<T>(string url, object JSON, SuccessDelegate<T> success, FailedDelegate failed)
     {
@@ -212,5 +213,6 @@ public class PawpawApi : MonoBehaviour
                 success(JsonUtility.FromJson<T>(request.downloadHandler.text));
             }
         }
+        request.Dispose();
     }
 }

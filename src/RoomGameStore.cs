@@ -38,10 +38,12 @@ public class RoomGameStore : MonoBehaviour
         if (gozlukActive)
         {
             gozluk.SetActive(false);
+            gozlukActive = false;
         }
         else
         {
             gozluk.SetActive(true);
+            gozlukActive = true;
         }
     }
 }

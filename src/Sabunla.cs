@@ -14,7 +14,7 @@ public class Sabunla : MonoBehaviour
     public FloatVariable statusCleanBubble;
     public FloatVariable experience;
     public ActionManager actionManager;
-    public bool started = true;
+    public bool started = false;
     public bool done = false;
     public float fillTime = 10.0f;
 

@@ -40,5 +40,12 @@ public class SimpleBanner : MonoBehaviour
     void OnDisable()
     {
         adsManager.HideBanner(unit);
+
+        // Give the banner height back, unless the camera went with the scene
+        if (Camera.main == null)
+            return;
+        Rect viewport = Camera.main.pixelRect;
+        viewport.yMax += adsManager.bannerHeight * Screen.dpi / 160;
+        Camera.main.pixelRect = viewport;
     }
 }

@@ -121,7 +121,7 @@ public class YedekNinja : MonoBehaviour
         if (!isRewarded && adsManager.IsRewardedVideoReady())
         {
             RewardToContinuePanel.SetActive(true);
-        }else if (isRewarded)
+        }else
         {
             FinishGamePanel.SetActive(true);
         }
@@ -193,6 +193,7 @@ public class YedekNinja : MonoBehaviour
     public void ReturnMainGame()
     {
         AddSuccesses();
+        Time.timeScale = 1f;
         StartCoroutine(ReturnMainGameCoroutine());
     }
 

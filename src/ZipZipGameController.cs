@@ -69,6 +69,9 @@ public class ZipZipGameController : MonoBehaviour
     public void Restart()
     {
         AddSuccesses();
+        // Time.timeScale is global and survives scene loads, so a restart from the pause panel
+        // resets it.
+        Time.timeScale = 1;
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
         // LoadScene finishes in a later frame, so this object and startGround still exist here.
         startGround.SetActive(true);

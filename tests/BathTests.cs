@@ -35,7 +35,8 @@ public class BathTests : Play
             s.actionManager = actions;
         });
         Wake();
-        Frames();
+        Frames(60);
+        Assert.Equal(10f, clean.Value);
 
         Mouse(3, 0, true);
         Frames();

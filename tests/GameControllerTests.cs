@@ -27,6 +27,9 @@ public class GameControllerTests : Play
         Assert.Equal(3, levelChanges);
         Assert.Equal(500f, game.levelLow);
         Assert.Equal(800f, game.levelHigh);
+        game.AddExperience(300);
+        Frames();
+        Assert.Equal(new[] { 800, 6, 4 }, new[] { (int)experience.Value, level.Value, levelChanges });
 
         game.AddCoin(50);
         game.SpendCoin(20);

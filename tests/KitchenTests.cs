@@ -96,6 +96,8 @@ public class KitchenTests : Play
         Assert.Equal(new[] { "CatCollar2 350", "CatCollar1 250" }, new[] { Collar(), Collar() });
         store.Gozluk();
         Assert.False(store.gozluk.activeSelf);
+        store.Gozluk();
+        Assert.True(store.gozluk.activeSelf);
         Assert.Equal(new[] { "RoomGame", "RoomBath", "RoomGame", "RoomKitchen", "PetShop-Store" },
             new[] { Load(store.LoadRoomGameScene), Load(bath.LoadRoomGameScene), Load(game.LoadRoomGameScene), Load(kitchen.LoadKitchenScene), Load(shop.ChangeScene) });
     }

@@ -145,10 +145,12 @@ public class NinjaTests : Play
         Frames();
         Slice(0); Slice(0); Slice(1);
         Assert.True(game.slicedFood == 10 && game.comboThree.activeSelf);
-        Slice(185);
+        Slice(1);
         Assert.True(game.slicedFood == 25 && !game.comboThree.activeSelf && game.comboFour.activeSelf);
-        Slice(185);
+        Slice(1);
         Assert.True(game.slicedFood == 50 && !game.comboFour.activeSelf && game.comboFive.activeSelf);
+        Frames(200);
+        Assert.Equal(50, game.slicedFood);
         Mouse(0, 0, false);
         Frames(200);
         Assert.True(blade.comboCount == 0 && game.slicedFood == 50);

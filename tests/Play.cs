@@ -23,9 +23,14 @@ public abstract class Play : IDisposable
     protected Play()
     {
         Host.Clear();
-        typeof(RewardBasedVideoAd).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        NoVideo();
         PawpawApi.instance.apiRoot = server.Url;
     }
+
+    /// <summary>
+    /// A fresh ads SDK, with no video loaded.
+    /// </summary>
+    protected static void NoVideo() => typeof(RewardBasedVideoAd).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 
     public void Dispose()
     {

@@ -31,11 +31,17 @@ public class ServicesTests : Play
         banner.SetActive(false);
         leave.SetActive(false);
         Assert.False(ads.CreateBanner(unit).IsShown);
+        Assert.Equal(1920f, camera.pixelRect.yMax);
         Assert.Equal(new[] { false, true }, Loaded(second, ads.LoadInterstitialAd()));
         int rewards = 0;
         ads.ShowRewardedAd(r => rewards++);
         Assert.Equal(1, rewards);
         Assert.True(ads.IsRewardedVideoReady());
+
+        ads.Configuration.rewarded[unit] = "rewarded-b";
+        string shown = null;
+        ads.ShowRewardedAd(r => shown = (string)typeof(AdsManager).GetField("loadedRewardedUnitId", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ads), unit);
+        Assert.Equal("rewarded-b", shown);
     }
 
     [Fact]

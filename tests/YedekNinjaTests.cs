@@ -15,7 +15,7 @@ public class YedekNinjaTests : Play
             GameObject Hidden(string name) { var hidden = New(name, parent: ui); hidden.SetActive(false); return hidden; }
             var game = Add<YedekNinja>(New("YedekNinja"), g =>
             {
-                (g.RewardToContinuePanel, g.FinishGamePanel, g.blade) = (Hidden("RewardToContinuePanel"), Hidden("FinishGamePanel"), New("Blade"));
+                (g.RewardToContinuePanel, g.FinishGamePanel, g.PausePanel, g.blade) = (Hidden("RewardToContinuePanel"), Hidden("FinishGamePanel"), Hidden("PausePanel"), New("Blade"));
                 (g.coin, g.diamond, g.experience, g.adsManager, g.actionManager) = (coin, diamond, experience, ads, actions);
             });
             Wake();
@@ -42,6 +42,7 @@ public class YedekNinjaTests : Play
         Assert.Equal(new[] { 12, 5, 1 }, new[] { second.slicedFood, second.ninjaCoin, second.ninjaDiamond });
         Frames();
         Assert.True(second.FinishGamePanel.activeSelf && !second.RewardToContinuePanel.activeSelf);
+        second.PauseGame();
         second.ReturnMainGame();
         Frames();
         Assert.Equal("NinjaGame", SceneManager.GetActiveScene().name);
@@ -56,5 +57,12 @@ public class YedekNinjaTests : Play
         Assert.True(third.slicedFood == 0 && third.RewardToContinuePanel.activeSelf);
         third.CloseRewardOffer();
         Assert.True(third.FinishGamePanel.activeSelf && !third.RewardToContinuePanel.activeSelf);
+
+        NoVideo();
+        SceneManager.LoadScene("NinjaGame");
+        Frames();
+        var fourth = Scene();
+        Frames();
+        Assert.True(fourth.FinishGamePanel.activeSelf && !fourth.RewardToContinuePanel.activeSelf);
     }
 }

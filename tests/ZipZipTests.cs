@@ -8,6 +8,7 @@ public class ZipZipTests : Play
     {
         g.FinishGamePanel = New("FinishGamePanel", parent: New("Canvas"));
         g.FinishGamePanel.SetActive(false);
+        (g.PausePanel, g.startGround) = (New("PausePanel"), New("StartGround"));
         (g.coin, g.diamond, g.experience) = (Int(), Int(), Float());
         g.happy = g.sleep = g.foodTreat = g.cleanBubble = g.cleanComb = g.cleanDry = g.cleanWash = Float(50);
         g.actionManager = Actions(g.experience);
@@ -96,8 +97,10 @@ public class ZipZipTests : Play
     }
 
     [Fact]
-    public void TheRecordOutlivesTheControllerAndAPlatformSpawnsOnceWhenTheCatLeftItUpward()
+    public void TheRecordOutlivesARestartFromPauseAndAPlatformSpawnsOnceWhenTheCatLeftItUpward()
     {
+        SceneManager.LoadScene("ZipZip");
+        Frames();
         var first = Controller();
         var player = Add<BoxCollider2D>(New("WhiteCat", 0, 3, "Player"));
         var rock = Rock();
@@ -116,12 +119,13 @@ public class ZipZipTests : Play
         Frames(5);
         Assert.False(Spawned());
 
-        SceneManager.LoadScene("ZipZip");
+        first.PauseGame();
+        first.Restart();
         Frames();
         var second = Controller();
         Wake();
         second.JumpCounter(2);
         Frames();
-        Assert.Equal(new[] { 3, 3 }, new[] { second.ZipJumpRecord, PlayerPrefs.GetInt("ZipRecord") });
+        Assert.Equal(new[] { 3, 3, 1 }, new[] { second.ZipJumpRecord, PlayerPrefs.GetInt("ZipRecord"), (int)Time.timeScale });
     }
 }

@@ -80,6 +80,8 @@ namespace GoogleMobileAds.Api
             loaded = false;
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
+
+        public void Destroy() => loaded = false;
     }
 
     public class BannerView

@@ -22,7 +22,7 @@ namespace UnityEngine.Networking
         public override bool isDone => task == null || task.IsCompleted;
     }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         static readonly HttpClient client = new HttpClient();
         readonly Dictionary<string, string> requestHeaders = new Dictionary<string, string>();
@@ -77,6 +77,11 @@ namespace UnityEngine.Networking
                 Fail(e.Message);
             }
         }
+
+        /// <summary>
+        /// The answer is read and released in Send, so nothing is left to release here.
+        /// </summary>
+        public void Dispose() { }
 
         void Fail(string message)
         {
